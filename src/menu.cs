@@ -3,17 +3,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// Saved as zapis_gry.json in the persistent data folder and shared by the menu and the phone
-/// script.
-/// </summary>
-[System.Serializable]
-public class ZapisGry
-{
-    public float Noc;
-    public bool pierwszy_raz;
-}
-
 public class menu : MonoBehaviour
 {
     string path;
