@@ -546,60 +546,36 @@ namespace UnityEngine
         VeryHigh
     }
 
+    /// <summary>
+    /// There is no renderer: a setting is only written out.
+    /// </summary>
     public static class QualitySettings
     {
-        static int mipmapy;
-        static ShadowResolution cienie = ShadowResolution.High;
-        static int wygladzanie;
-
         public static int globalTextureMipmapLimit
         {
-            get => mipmapy;
-            set
-            {
-                mipmapy = value;
-                Silnik.wypisz("texture mipmap limit " + value);
-            }
+            set => Silnik.wypisz("texture mipmap limit " + value);
         }
 
         public static ShadowResolution shadowResolution
         {
-            get => cienie;
-            set
-            {
-                cienie = value;
-                Silnik.wypisz("shadow resolution " + value);
-            }
+            set => Silnik.wypisz("shadow resolution " + value);
         }
 
         public static int antiAliasing
         {
-            get => wygladzanie;
-            set
-            {
-                wygladzanie = value;
-                Silnik.wypisz("anti-aliasing " + value);
-            }
+            set => Silnik.wypisz("anti-aliasing " + value);
         }
     }
 
     public static class Screen
     {
-        static bool pelny_ekran;
-
         public static bool fullScreen
         {
-            get => pelny_ekran;
-            set
-            {
-                pelny_ekran = value;
-                Silnik.wypisz("fullscreen " + value);
-            }
+            set => Silnik.wypisz("fullscreen " + value);
         }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            pelny_ekran = fullscreen;
             Silnik.wypisz("resolution " + width + "x" + height + (fullscreen ? " fullscreen" : " windowed"));
         }
     }
