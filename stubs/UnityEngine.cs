@@ -16,10 +16,10 @@ namespace UnityEngine
 {
     public static class Silnik
     {
-        public const double krok = 0.1;
+        const double krok = 0.1;
         public static readonly List<string> dziennik = new List<string>();
         public static bool zakonczony;
-        public static double czas => klatka_nr * krok;
+        static double czas => klatka_nr * krok;
         internal static readonly HashSet<KeyCode> wcisniete = new HashSet<KeyCode>(), trzymane = new HashSet<KeyCode>(), puszczone = new HashSet<KeyCode>();
         static Type[][] sceny;
         static long klatka_nr;
