@@ -78,18 +78,18 @@ public static class Program
             pole.SetValue(skrypt, Convert.ChangeType(wartosc, pole.FieldType, CultureInfo.InvariantCulture));
             return;
         }
-        GameObject widzet = GameObject.Find(nazwa);
-        if (widzet.GetComponent<Component>() is Slider suwak)
+        // A widget's placeholder holds only the widget.
+        switch (GameObject.Find(nazwa).GetComponent<Component>())
         {
-            suwak.value = float.Parse(wartosc, CultureInfo.InvariantCulture);
-        }
-        if (widzet.GetComponent<Component>() is Toggle przelacznik)
-        {
-            przelacznik.isOn = bool.Parse(wartosc);
-        }
-        if (widzet.GetComponent<Component>() is TMP_Dropdown lista)
-        {
-            lista.value = int.Parse(wartosc);
+            case Slider suwak:
+                suwak.value = float.Parse(wartosc, CultureInfo.InvariantCulture);
+                break;
+            case Toggle przelacznik:
+                przelacznik.isOn = bool.Parse(wartosc);
+                break;
+            case TMP_Dropdown lista:
+                lista.value = int.Parse(wartosc);
+                break;
         }
     }
 }
