@@ -245,8 +245,6 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject;
-        public Transform transform => gameObject.transform;
 
         /// <summary>
         /// Sets a value that a player would see or hear, writing it out when it changes.
@@ -259,18 +257,9 @@ namespace UnityEngine
             }
             pole = nowa;
         }
-
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.GetComponent<T>();
-        }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public void StartCoroutine(IEnumerator routine)
         {
@@ -316,7 +305,6 @@ namespace UnityEngine
             {
                 komponent = (Component)Activator.CreateInstance(type);
                 komponent.name = name;
-                komponent.gameObject = this;
                 komponenty.Add(komponent);
             }
             return komponent;
