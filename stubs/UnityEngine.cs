@@ -245,7 +245,6 @@ namespace UnityEngine
 
     public class Component : Object
     {
-
         /// <summary>
         /// Sets a value that a player would see or hear, writing it out when it changes.
         /// </summary>
