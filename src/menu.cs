@@ -54,7 +54,7 @@ public class menu : MonoBehaviour
             nowa_gra();
             return;
         }
-        if (noc > 6)
+        if (JsonUtility.FromJson<ZapisGry>(File.ReadAllText(path)).Noc > 6)
         {
             string json = JsonUtility.ToJson(new ZapisGry
             { Noc = 6, pierwszy_raz = Pierwszy_raz }

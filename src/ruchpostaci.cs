@@ -55,13 +55,13 @@ public class ruchpostaci : MonoBehaviour
             // no yield would never hand control back.
             if (noc < 1)
             {
-                noc = 1;
                 napraw_zapis();
+                noc = 1;
             }
             if (noc > 6)
             {
-                noc = 6;
                 napraw_zapis();
+                noc = 6;
             }
            
 
@@ -854,6 +854,7 @@ public class ruchpostaci : MonoBehaviour
         {
            powiadomienie.SetActive(true);
             StartCoroutine(zniknij_powiadomienie());
+            nacisniecia_escape++;
             StartCoroutine(wroc_do_menu());
             przytrzymywany = true;
         }
@@ -873,12 +874,13 @@ public class ruchpostaci : MonoBehaviour
         powiadomienie.SetActive(false);
     }
     /// <summary>
-    /// Goes to the menu only if Escape is still held when the 3 s wait ends.
+    /// Goes to the menu only if the same Escape press is still held when the 3 s wait ends.
     /// </summary>
     private IEnumerator wroc_do_menu()
     {
+        int nacisniecie = nacisniecia_escape;
         yield return new WaitForSeconds(3f);
-        if(przytrzymywany == true)
+        if(przytrzymywany == true && nacisniecie == nacisniecia_escape)
         {
             StartCoroutine(wczytywanie());
         }
@@ -945,6 +947,7 @@ public class ruchpostaci : MonoBehaviour
     bool postproccess;
     bool Pierwszy_raz;
     bool przytrzymywany;
+    int nacisniecia_escape;
     bool mozna_kontynuowac;
     /// <summary>
     /// Route steps run from 1 upward. Each routine reads them as whole numbers.
